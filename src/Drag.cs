@@ -414,6 +414,7 @@ public class Drag : MonoBehaviour {
 			}
 			if (transform.gameObject.transform.name == "clothBtn") {
 				GameObject.Find ("punctureScene").GetComponent<punctureScene> ().stopHandAnim ();
+				isclothRunning = false;
 				GameObject.Find("clothSound").audio.Stop();
 			}
 			if (transform.gameObject.transform.name == "brushBtn") {
@@ -424,6 +425,7 @@ public class Drag : MonoBehaviour {
 			}
 			if (transform.gameObject.transform.name == "tubeBtn") {
 				GameObject.Find ("punctureScene").GetComponent<punctureScene> ().stopHandAnim ();
+				isLotioninAction = false;
 				GameObject.Find ("lotionSound").audio.Stop();
 			}
 			if (transform.gameObject.transform.name == "pinctureBtn") {
