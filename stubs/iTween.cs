@@ -59,6 +59,8 @@ public class iTween : MonoBehaviour
 		tween.kind = kind;
 		tween.args = args;
 		tween.created = Player.time;
+		if (tween.Number("delay", 0) <= 0)
+			tween.Update();
 	}
 
 	float Number(string key, float otherwise)
@@ -89,7 +91,7 @@ public class iTween : MonoBehaviour
 		}
 	}
 
-	/// <summary>Start values are taken when the tween starts, after its delay.</summary>
+	/// <summary>Start values are taken when the tween starts: at once, or after its delay.</summary>
 	void Begin()
 	{
 		running = true;
