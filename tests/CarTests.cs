@@ -52,7 +52,7 @@ public class CarTests
 		Begin(1);
 		string output = Do("wait 0.1", "tap char3 selectionScene charcater3Action");
 		Assert.Equal(3, GameManager.Instance.i_selectedChar);
-		Assert.Contains("particles: starParticles play\nsound: endSound plays\nlevel 2 loaded".Replace("\n", System.Environment.NewLine), output);
+		Assert.Contains("particles: starParticles play\nsound: endSound plays\nlevel 2 loaded", output);
 		Assert.Contains("ad: AdMob interstitial shown", Do("tap backBTn BathScene backBTn", "wait 0.1"));
 	}
 

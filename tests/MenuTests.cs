@@ -35,7 +35,7 @@ public class MenuTests
 		Begin();
 		Player.Play(Program.Levels, new StringReader("key Escape\nshow OpenEyes\n"));
 		string output = Output();
-		Assert.Contains("back button pressed" + System.Environment.NewLine + "quit", output);
+		Assert.Contains("back button pressed\nquit", output);
 		Assert.DoesNotContain("OpenEyes:", output);
 	}
 
@@ -64,7 +64,7 @@ public class MenuTests
 		Assert.Contains("ad: Chartboost interstitial shown", output);
 		Assert.Contains("ad: AdMob interstitial shown", output);
 		Assert.Equal(2, Count(output, "ad: Leadbolt ad shown"));
-		Assert.Contains("ad: AdMob banner hidden" + System.Environment.NewLine + "ad: AdMob banner shown", output);
+		Assert.Contains("ad: AdMob banner hidden\nad: AdMob banner shown", output);
 	}
 
 	[Fact]

@@ -31,7 +31,7 @@ public class RepairTests
 		Assert.False(Has<Drag>("jeckbase"));
 		HandAt(3.05945f, -1.170529f);
 		Assert.True(ColliderOn("jeckbase/1"));
-		Assert.Contains("particles: starParticles play\nsound: endSound plays".Replace("\n", System.Environment.NewLine), output);
+		Assert.Contains("particles: starParticles play\nsound: endSound plays", output);
 
 		for (int lift = 1; lift <= 5; lift++)
 		{
@@ -113,7 +113,7 @@ public class RepairTests
 		output = Do("wait 1.6");
 		Assert.Equal(-4.86599f, Find("nail").position.y, 4);
 		At("nailBtn", 0.5264537f, 0.9762006f);
-		Assert.Contains("particles: starParticles play\nsound: endSound plays".Replace("\n", System.Environment.NewLine), output);
+		Assert.Contains("particles: starParticles play\nsound: endSound plays", output);
 		Assert.True(Has<Drag>("clothBtn") && Has<scaleAim>("clothBtn"));
 
 		output = Do("drag clothBtn 0 0 151", "wait 0.2");
@@ -207,7 +207,7 @@ public class RepairTests
 		Assert.Equal(0, Find("gamplaychar1/6").position.y, 4);
 		At("boltGun", 0.9130929f, -1.596563f);
 		HandAt(1.866446f, -0.8638338f);
-		Assert.Contains("particles: starParticles play\nsound: endSound plays".Replace("\n", System.Environment.NewLine), output);
+		Assert.Contains("particles: starParticles play\nsound: endSound plays", output);
 
 		for (int bolt = 0; bolt < 5; bolt++)
 		{

@@ -46,10 +46,10 @@ static class Session
 		return Output();
 	}
 
-	/// <summary>What was printed since the last call; no script may have thrown.</summary>
+	/// <summary>What was printed since the last call, with \n line ends; no script may have thrown.</summary>
 	public static string Output()
 	{
-		string all = output.ToString(), text = all.Substring(read);
+		string all = output.ToString(), text = all.Substring(read).Replace(Environment.NewLine, "\n");
 		read = all.Length;
 		Assert.DoesNotContain("Exception", text);
 		return text;
