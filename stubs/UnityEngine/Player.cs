@@ -7,6 +7,7 @@
  *   drag OBJECT X Y [FRAMES]       a finger on OBJECT, moved to (X, Y), held FRAMES frames, lifted
  *   key NAME                       holds a key (Escape: Android's back button) for one frame
  *   add PATH [COMPONENT [field=value ...]]   what the editor does
+ *   place PATH X Y                 sets the object's world position, as the editor would
  *   show PATH                      prints what the object shows
  * A tap or drag does nothing where OBJECT is inactive, its collider off or its scale zero. PATH is
  * a name, parent/i for child i, or parent/name for the child of that name (made where missing).
@@ -84,6 +85,10 @@ namespace UnityEngine
 						break;
 					case "add":
 						Add(Resolve(words[1]), words.Skip(2).ToArray());
+						break;
+					case "place":
+						Transform placed = Resolve(words[1]).transform;
+						placed.position = new Vector3(Number(words[2]), Number(words[3]), placed.position.z);
 						break;
 					case "show":
 						Show(Resolve(words[1]));
