@@ -138,8 +138,7 @@ public class ComponentTests
 	{
 		Begin();
 		Receiver receiver = GameObject.Find("target").AddComponent<Receiver>();
-		Find("tool").position = new Vector3(1, 1, 0);
-		Do("add tool DragAlphaINCMulti rectSpr=rect spr1=s1 sound=rubSound stars=stars targetObject=target actionName=Done sendObj=true", "wait 0.02");
+		Do("place tool 1 1", "add tool DragAlphaINCMulti rectSpr=rect spr1=s1 sound=rubSound stars=stars targetObject=target actionName=Done sendObj=true", "wait 0.02");
 		string output = Do("drag tool 0 0 100");
 		Assert.Equal(0.5f, Alpha("s1"), 2);
 		Assert.Contains("sound: rubSound plays", output);
@@ -163,8 +162,7 @@ public class ComponentTests
 	public void DragAlphaINCMulti_TestsSpr1AtTheRect_AndFadesSpr3InAndSpr4OutAtTheTool()
 	{
 		Begin();
-		Find("rect").position = new Vector3(5, 5, 0);
-		Do("add tool DragAlphaINCMulti rectSpr=rect spr1=s1 spr3=s3 spr4=s4", "wait 0.02", "drag tool 0 0 10");
+		Do("place rect 5 5", "add tool DragAlphaINCMulti rectSpr=rect spr1=s1 spr3=s3 spr4=s4", "wait 0.02", "drag tool 0 0 10");
 		Assert.Equal(1, Alpha("s1"));
 		Assert.Equal(0.09f, Alpha("s3"), 3);
 		Assert.Equal(0.95f, Alpha("s4"), 3);

@@ -1,4 +1,3 @@
-using UnityEngine;
 using Xunit;
 using static Session;
 
@@ -8,8 +7,7 @@ public class DriveTests
 	public void Race_DrivesUntilTheTyreBursts()
 	{
 		Begin(2);
-		GameObject.Find("background3").transform.position = new Vector3(2.71f, 0, 0);
-		string output = Do("wait 0.5");
+		string output = Do("place background3 2.71 0", "wait 0.5");
 		Assert.Equal(1, Scale("gamplaychar1"));
 		Assert.Contains("sound: carRunning plays", output);
 		Assert.Contains("sound: ToySound plays", output);
@@ -37,8 +35,7 @@ public class DriveTests
 	{
 		Begin(2);
 		GameManager.Instance.i_selectedChar = 2;
-		GameObject.Find("background3").transform.position = new Vector3(8.11f, 0, 0);
-		string output = Do("wait 2.5");
+		string output = Do("place background3 8.11 0", "wait 2.5");
 		Assert.Equal(1, Scale("gamplaychar2"));
 		Assert.Equal(2, Count(output, "sound: truckSound plays"));
 		Assert.DoesNotContain("ToySound", output);
