@@ -55,15 +55,8 @@ static class Session
 		return text;
 	}
 
-	/// <summary>A name, then /i for child i.</summary>
-	public static Transform Find(string path)
-	{
-		string[] names = path.Split('/');
-		Transform transform = GameObject.Find(names[0]).transform;
-		foreach (string index in names.Skip(1))
-			transform = transform.GetChild(int.Parse(index));
-		return transform;
-	}
+	/// <summary>A path as the player's commands take it.</summary>
+	public static Transform Find(string path) { return Player.Resolve(path).transform; }
 
 	public static void At(string path, float x, float y)
 	{

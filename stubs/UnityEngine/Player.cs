@@ -260,7 +260,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>A name as GameObject.Find takes it, then /i for child i or /name for the child of that name.</summary>
-		static GameObject Resolve(string path)
+		internal static GameObject Resolve(string path)
 		{
 			string[] names = path.Split('/');
 			Transform transform = GameObject.Find(names[0]).transform;
