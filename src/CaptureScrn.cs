@@ -18,6 +18,7 @@ public class CaptureScrn : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
 	{
+		instance = this;
 		BtnHome = GameObject.Find("buttons");
 	}
 	

@@ -179,5 +179,7 @@ public class ComponentTests
 		Assert.Contains("inactive", Do("show buttons"));
 		Do("tap shot camera enableButtons");
 		Assert.Contains(", active", Do("show buttons"));
+		CaptureScrn.Instance.disableButtons();
+		Assert.Contains("inactive", Do("show buttons"));
 	}
 }
