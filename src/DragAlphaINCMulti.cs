@@ -135,7 +135,10 @@ public class DragAlphaINCMulti : MonoBehaviour
                                     alphaVar2 = 1;
                                     if (targetObject && !actionName.Equals(string.Empty))
                                     {
-                                        targetObject.SendMessage(actionName);
+                                        if (sendObj)
+                                            targetObject.SendMessage(actionName, spr2);
+                                        else
+                                            targetObject.SendMessage(actionName);
                                     }
                                 }
                                 else
@@ -181,7 +184,10 @@ public class DragAlphaINCMulti : MonoBehaviour
                                     alphaVar3 = 1;
                                     if (targetObject && !actionName.Equals(string.Empty))
                                     {
-                                        targetObject.SendMessage(actionName);
+                                        if (sendObj)
+                                            targetObject.SendMessage(actionName, spr3);
+                                        else
+                                            targetObject.SendMessage(actionName);
                                     }
                                 }
                                 else
@@ -227,7 +233,10 @@ public class DragAlphaINCMulti : MonoBehaviour
                                     alphaVar4 = 1;
                                     if (targetObject && !actionName.Equals(string.Empty))
                                     {
-                                        targetObject.SendMessage(actionName);
+                                        if (sendObj)
+                                            targetObject.SendMessage(actionName, spr4);
+                                        else
+                                            targetObject.SendMessage(actionName);
                                     }
                                 }
                                 else
@@ -273,7 +282,10 @@ public class DragAlphaINCMulti : MonoBehaviour
                                     alphaVar5 = 1;
                                     if (targetObject && !actionName.Equals(string.Empty))
                                     {
-                                        targetObject.SendMessage(actionName);
+                                        if (sendObj)
+                                            targetObject.SendMessage(actionName, spr5);
+                                        else
+                                            targetObject.SendMessage(actionName);
                                     }
                                 }
                                 else
@@ -320,7 +332,10 @@ public class DragAlphaINCMulti : MonoBehaviour
                                     alphaVar6 = 1;
                                     if (targetObject && !actionName.Equals(string.Empty))
                                     {
-                                        targetObject.SendMessage(actionName);
+                                        if (sendObj)
+                                            targetObject.SendMessage(actionName, spr6);
+                                        else
+                                            targetObject.SendMessage(actionName);
                                     }
                                 }
                                 else
@@ -366,7 +381,10 @@ public class DragAlphaINCMulti : MonoBehaviour
                                     alphaVar7 = 1;
                                     if (targetObject && !actionName.Equals(string.Empty))
                                     {
-                                        targetObject.SendMessage(actionName);
+                                        if (sendObj)
+                                            targetObject.SendMessage(actionName, spr7);
+                                        else
+                                            targetObject.SendMessage(actionName);
                                     }
                                 }
                                 else
@@ -412,7 +430,10 @@ public class DragAlphaINCMulti : MonoBehaviour
                                     alphaVar8 = 1;
                                     if (targetObject && !actionName.Equals(string.Empty))
                                     {
-                                        targetObject.SendMessage(actionName);
+                                        if (sendObj)
+                                            targetObject.SendMessage(actionName, spr8);
+                                        else
+                                            targetObject.SendMessage(actionName);
                                     }
                                 }
                                 else
@@ -458,7 +479,10 @@ public class DragAlphaINCMulti : MonoBehaviour
                                     alphaVar9 = 1;
                                     if (targetObject && !actionName.Equals(string.Empty))
                                     {
-                                        targetObject.SendMessage(actionName);
+                                        if (sendObj)
+                                            targetObject.SendMessage(actionName, spr9);
+                                        else
+                                            targetObject.SendMessage(actionName);
                                     }
                                 }
                                 else

@@ -138,7 +138,7 @@ public class ComponentTests
 	{
 		Begin();
 		Receiver receiver = GameObject.Find("target").AddComponent<Receiver>();
-		Do("place tool 1 1", "add tool DragAlphaINCMulti rectSpr=rect spr1=s1 sound=rubSound stars=stars targetObject=target actionName=Done sendObj=true", "wait 0.02");
+		Do("place tool 1 1", "place s2 9 9", "add tool DragAlphaINCMulti rectSpr=rect spr1=s1 spr2=s2 sound=rubSound stars=stars targetObject=target actionName=Done sendObj=true", "wait 0.02");
 		string output = Do("drag tool 0 0 100");
 		Assert.Equal(0.5f, Alpha("s1"), 2);
 		Assert.Contains("sound: rubSound plays", output);
@@ -156,6 +156,9 @@ public class ComponentTests
 		float alpha = Alpha("s1");
 		Do("drag tool 0 0 10");
 		Assert.Equal(alpha, Alpha("s1"));
+
+		Do("place s2 0 0", "drag tool 0 0 210");
+		Assert.Same(Find("s2").GetComponent<tk2dSprite>(), receiver.received);
 	}
 
 	[Fact]
