@@ -57,7 +57,7 @@ public class HairCut : MonoBehaviour
     {
         if (GameManager.Instance.isRotationEnabled)
         {
-            if (GameObject.Find("gamplaychar" + GameManager.Instance.i_selectedChar).transform.localRotation.z < 5.85f)
+            if (GameObject.Find("gamplaychar" + GameManager.Instance.i_selectedChar).transform.localEulerAngles.z < 5.85f)
             {
                 Debug.Log("Rotation Value IS " + GameObject.Find("gamplaychar" + GameManager.Instance.i_selectedChar).transform.localRotation.z);
 

@@ -236,6 +236,13 @@ namespace UnityEngine
 		public Quaternion rotation { get { return Quaternion.Euler(0, 0, angle); } }
 		public Quaternion localRotation { get { return rotation; } }
 
+		/// <summary>The angles in degrees, 0 to 360, as the engine reads them back.</summary>
+		public Vector3 localEulerAngles
+		{
+			get { return new Vector3(0, 0, (angle % 360 + 360) % 360); }
+			set { angle = value.z; }
+		}
+
 		public void Rotate(Vector3 eulerAngles)
 		{
 			angle += eulerAngles.z;
