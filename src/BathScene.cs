@@ -113,7 +113,7 @@ public class BathScene : MonoBehaviour
 		iTween.Stop(GameObject.Find("gamplaychar"+GameManager.Instance.i_selectedChar).transform.GetChild(0).gameObject);
 		iTween.Stop(GameObject.Find("gamplaychar"+GameManager.Instance.i_selectedChar).transform.GetChild(1).gameObject);
 		
-		GameObject.Find("gamplaychar"+GameManager.Instance.i_selectedChar).transform.GetChild(0).transform.Rotate(new Vector3(0.0f,0,0f));
+		GameObject.Find("gamplaychar"+GameManager.Instance.i_selectedChar).transform.GetChild(0).transform.localEulerAngles=new Vector3(0.0f,0,0f);
 		// Swaps the first child's sprite for car{n}Pucturetyre from its own collection, for
 		// example car2Pucturetyre for vehicle 2.
 		GameObject.Find("gamplaychar"+GameManager.Instance.i_selectedChar).transform.GetChild(0).GetComponent<tk2dSprite>().SetSprite(GameObject.Find("gamplaychar"+GameManager.Instance.i_selectedChar).transform.GetChild(0).GetComponent<tk2dSprite>().Collection.GetSpriteIdByName("car"+GameManager.Instance.i_selectedChar+"Pucturetyre"));

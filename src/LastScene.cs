@@ -94,7 +94,7 @@ public class LastScene : MonoBehaviour
         iTween.Stop(GameObject.Find("gamplaychar" + GameManager.Instance.i_selectedChar).transform.GetChild(0).gameObject);
         iTween.Stop(GameObject.Find("gamplaychar" + GameManager.Instance.i_selectedChar).transform.GetChild(1).gameObject);
 
-        GameObject.Find("gamplaychar" + GameManager.Instance.i_selectedChar).transform.GetChild(0).transform.Rotate(new Vector3(0,0,0));
+        GameObject.Find("gamplaychar" + GameManager.Instance.i_selectedChar).transform.GetChild(0).transform.localEulerAngles = new Vector3(0,0,0);
         GameObject.Find("gamplaychar" + GameManager.Instance.i_selectedChar).transform.GetChild(0).GetComponent<tk2dSprite>().SetSprite(GameObject.Find("gamplaychar" + GameManager.Instance.i_selectedChar).transform.GetChild(0).GetComponent<tk2dSprite>().Collection.GetSpriteIdByName("car"+GameManager.Instance.i_selectedChar+"Pucturetyre"));
         GameObject.Find("blastParticles").particleSystem.Play();
         
