@@ -124,6 +124,9 @@ public class selectionScene : MonoBehaviour
 	/// </summary>
 	void backCarBtnAction()
 	{
+		// The back button stays tappable for 0.6 seconds before disableBtns hides it at car 1.
+		if(carNumber==1)
+			return;
 		carNumber=carNumber-1;
 
 		if(carNumber==2)
