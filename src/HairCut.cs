@@ -19,7 +19,7 @@ public class HairCut : MonoBehaviour
 
         GameManager.Instance.isBoltGunSet = false;
 
-        (GameObject.Find("starParticles").particleSystem).renderer.sortingOrder = 30;
+        GameObject.Find("starParticles").particleSystem.renderer.sortingOrder = 30;
         GameObject.Find("starParticles").particleSystem.Stop();
 
 		// settign gameScene Id		

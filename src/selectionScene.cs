@@ -50,9 +50,9 @@ public class selectionScene : MonoBehaviour
 
 	void enableBtns()
 	{
-		(GameObject.Find("char1").GetComponent<BoxCollider>() as BoxCollider).enabled = true;
-		(GameObject.Find("char2").GetComponent<BoxCollider>() as BoxCollider).enabled = true;
-		(GameObject.Find("char3").GetComponent<BoxCollider>() as BoxCollider).enabled = true;
+		GameObject.Find("char1").GetComponent<BoxCollider>().enabled = true;
+		GameObject.Find("char2").GetComponent<BoxCollider>().enabled = true;
+		GameObject.Find("char3").GetComponent<BoxCollider>().enabled = true;
 	}
 
 
@@ -110,11 +110,11 @@ public class selectionScene : MonoBehaviour
 			GameObject.Find("backcarBtn").transform.localScale = new Vector3(1,1,1);
 		}
 
-		(GameObject.Find("nextcarBtn").GetComponent<BoxCollider>() as BoxCollider).enabled = false;
-		(GameObject.Find("backcarBtn").GetComponent<BoxCollider>() as BoxCollider).enabled = false;
-		(GameObject.Find("char1").GetComponent<BoxCollider>() as BoxCollider).enabled = false;
-		(GameObject.Find("char2").GetComponent<BoxCollider>() as BoxCollider).enabled = false;
-		(GameObject.Find("char3").GetComponent<BoxCollider>() as BoxCollider).enabled = false;
+		GameObject.Find("nextcarBtn").GetComponent<BoxCollider>().enabled = false;
+		GameObject.Find("backcarBtn").GetComponent<BoxCollider>().enabled = false;
+		GameObject.Find("char1").GetComponent<BoxCollider>().enabled = false;
+		GameObject.Find("char2").GetComponent<BoxCollider>().enabled = false;
+		GameObject.Find("char3").GetComponent<BoxCollider>().enabled = false;
 	}
 
 	/// <summary>
@@ -160,11 +160,11 @@ public class selectionScene : MonoBehaviour
 			GameObject.Find("nextcarBtn").transform.localScale = new Vector3(1,1,1);	
 		}
 
-		(GameObject.Find("nextcarBtn").GetComponent<BoxCollider>() as BoxCollider).enabled = false;
-		(GameObject.Find("backcarBtn").GetComponent<BoxCollider>() as BoxCollider).enabled = false;
-		(GameObject.Find("char1").GetComponent<BoxCollider>() as BoxCollider).enabled = false;
-		(GameObject.Find("char2").GetComponent<BoxCollider>() as BoxCollider).enabled = false;
-		(GameObject.Find("char3").GetComponent<BoxCollider>() as BoxCollider).enabled = false;
+		GameObject.Find("nextcarBtn").GetComponent<BoxCollider>().enabled = false;
+		GameObject.Find("backcarBtn").GetComponent<BoxCollider>().enabled = false;
+		GameObject.Find("char1").GetComponent<BoxCollider>().enabled = false;
+		GameObject.Find("char2").GetComponent<BoxCollider>().enabled = false;
+		GameObject.Find("char3").GetComponent<BoxCollider>().enabled = false;
 	}
 
 	/// <summary>
@@ -188,11 +188,11 @@ public class selectionScene : MonoBehaviour
 		iTween.Stop(GameObject.Find("char3").transform.GetChild(0).gameObject);
 		iTween.Stop(GameObject.Find("char3").transform.GetChild(1).gameObject);
 
-		(GameObject.Find("nextcarBtn").GetComponent<BoxCollider>() as BoxCollider).enabled = true;
-		(GameObject.Find("backcarBtn").GetComponent<BoxCollider>() as BoxCollider).enabled = true;
-		(GameObject.Find("char1").GetComponent<BoxCollider>() as BoxCollider).enabled = true;
-		(GameObject.Find("char2").GetComponent<BoxCollider>() as BoxCollider).enabled = true;
-		(GameObject.Find("char3").GetComponent<BoxCollider>() as BoxCollider).enabled = true;
+		GameObject.Find("nextcarBtn").GetComponent<BoxCollider>().enabled = true;
+		GameObject.Find("backcarBtn").GetComponent<BoxCollider>().enabled = true;
+		GameObject.Find("char1").GetComponent<BoxCollider>().enabled = true;
+		GameObject.Find("char2").GetComponent<BoxCollider>().enabled = true;
+		GameObject.Find("char3").GetComponent<BoxCollider>().enabled = true;
 	}
 
 	/// <summary>
