@@ -29,8 +29,6 @@ public class Drag : MonoBehaviour {
 
 		offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 
 		                                                                                     screenPoint.z));
-		Vector3 mousePos = new Vector3 (Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
-		Vector3 curPosition = Camera.main.ScreenToWorldPoint (mousePos) + offset;
 
 		setPosOnUP.x = gameObject.transform.position.x;
 		setPosOnUP.y = gameObject.transform.position.y;
